@@ -179,6 +179,22 @@ namespace TestComboLabel
         }
 
 
+        /// <summary>
+        /// The text found by the last bind is kept in view state: a control marked as bound does
+        /// not bind again on a postback, yet still has its text to render.
+        /// </summary>
+        protected override void LoadViewState(object savedState)
+        {
+            base.LoadViewState(savedState);
+            m_strCurText = (string)ViewState["CurText"] ?? "";
+        }
+
+        protected override object SaveViewState()
+        {
+            ViewState["CurText"] = m_strCurText;
+            return base.SaveViewState();
+        }
+
         protected override void Render(HtmlTextWriter writer)
         {
             // Empty text renders no markup at all, not even an empty span.

@@ -1,9 +1,11 @@
 using System;
 using System.Collections.Generic;
+using System.Collections.Specialized;
 using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
+using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading;
 using Xunit;
@@ -19,7 +21,8 @@ namespace TestComboLabel.Tests
         };
 
         /// <summary>
-        /// Runs the README's start command on a free port and reads Default.aspx from it.
+        /// Runs the README's start command on a free port and reads Default.aspx from it, then posts
+        /// the page back with its hidden fields, as a postback from the browser would.
         /// </summary>
         [Fact]
         public void DefaultPageListsEachMemberWithItsFunctionInBothGrids()
@@ -40,6 +43,7 @@ namespace TestComboLabel.Tests
                 UseShellExecute = false
             });
             string strPage = null;
+            string strPostBack;
             try
             {
                 var wc = new WebClient();
@@ -57,6 +61,12 @@ namespace TestComboLabel.Tests
                         Thread.Sleep(1000);
                     }
                 }
+                var nvcForm = new NameValueCollection();
+                foreach (Match mField in Regex.Matches(strPage, "<input type=\"hidden\" name=\"([^\"]+)\" id=\"[^\"]*\" value=\"([^\"]*)\""))
+                {
+                    nvcForm.Add(mField.Groups[1].Value, WebUtility.HtmlDecode(mField.Groups[2].Value));
+                }
+                strPostBack = Encoding.UTF8.GetString(wc.UploadValues("http://127.0.0.1:" + nPort + "/Default.aspx", nvcForm));
             }
             finally
             {
@@ -72,6 +82,9 @@ namespace TestComboLabel.Tests
             }
             Assert.Equal(s_lMembersWithFunctions, Rows(strPage, "rgTestGDDC"));
             Assert.Equal(lWithSpans, Rows(strPage, "rgTestCL"));
+            // A postback does not bind the grids again: each ComboLabel shows its text from view state.
+            Assert.Equal(s_lMembersWithFunctions, Rows(strPostBack, "rgTestGDDC"));
+            Assert.Equal(lWithSpans, Rows(strPostBack, "rgTestCL"));
         }
 
         /// <summary>
