@@ -126,6 +126,8 @@ namespace TestComboLabel
                 }
                 else
                 {
+                    // A value that no item matches clears the text of an earlier bind.
+                    m_strCurText = "";
                     foreach (object dataItem in retrievedData)
                     {
                         string strText = "";
