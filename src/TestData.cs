@@ -64,19 +64,26 @@ namespace TestComboLabel
         /// request gets the same instances.
         /// </summary>
         static List<Functions> m_lFuncs;
+        /// <summary>
+        /// Held while m_lFuncs is checked and filled, so that no caller sees it half filled.
+        /// </summary>
+        static readonly object m_oFuncsLock = new object();
 
         /// <summary>
         /// Keys are unique and ordered 0 to 3. A member with FunctionID 2 shows "Officer".
         /// </summary>
         static public List<Functions> GetFunctions()
         {
-            if (m_lFuncs == null)
+            lock (m_oFuncsLock)
             {
-                m_lFuncs = new List<Functions>();
-                m_lFuncs.Add(new Functions { FunctionName = "Chief", FunctionID = 0 });
-                m_lFuncs.Add(new Functions { FunctionName = "Manager", FunctionID = 1 });
-                m_lFuncs.Add(new Functions { FunctionName = "Officer", FunctionID = 2 });
-                m_lFuncs.Add(new Functions { FunctionName = "Slave", FunctionID = 3 });
+                if (m_lFuncs == null)
+                {
+                    m_lFuncs = new List<Functions>();
+                    m_lFuncs.Add(new Functions { FunctionName = "Chief", FunctionID = 0 });
+                    m_lFuncs.Add(new Functions { FunctionName = "Manager", FunctionID = 1 });
+                    m_lFuncs.Add(new Functions { FunctionName = "Officer", FunctionID = 2 });
+                    m_lFuncs.Add(new Functions { FunctionName = "Slave", FunctionID = 3 });
+                }
             }
             return m_lFuncs;
         }
